@@ -218,7 +218,7 @@ object FADETIME_OnChange_2 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 142;
         // UshortValue is never below zero, so only the upper bound of 14400 does any filtering;
         // anything above it is ignored and the feedback keeps its old value.
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.BoolToInt ( FADETIME  .UshortValue >= 0 ) && Functions.BoolToInt ( FADETIME  .UshortValue <= 14400 ) ))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt ( FADETIME  .UshortValue >= 0 ) ) && Functions.TestForTrue ( Functions.BoolToInt ( FADETIME  .UshortValue <= 14400 ) ) ))  ) ) 
             {
             __context__.SourceCodeLine = 144;
             // The range check reads UshortValue but the assignment reads ShortValue. Both agree up
