@@ -154,7 +154,7 @@ namespace UserModule_LUTRON_RADIORA_3_AREA_CONTROL_
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( DIMLEVEL  .UshortValue != DIMLEVEL_FB  .Value ))  ) ) 
                 {
                 __context__.SourceCodeLine = 126;
-                COMPONENT . SetDimLevel ( (ushort)( DIMLEVEL  .UshortValue )) ; 
+                COMPONENT . SetDimLevel ( DIMLEVEL  .UshortValue ) ; 
                 }
             
             
@@ -185,12 +185,12 @@ object DIMLEVEL_OnChange_1 ( Object __EventInfo__ )
         if ( Functions.TestForTrue  ( ( SET_DIMLEVEL  .Value)  ) ) 
             {
             __context__.SourceCodeLine = 134;
-            COMPONENT . SetDimLevel ( (ushort)( DIMLEVEL  .UshortValue )) ; 
+            COMPONENT . SetDimLevel ( DIMLEVEL  .UshortValue ) ; 
             __context__.SourceCodeLine = 135;
             // The 10-unit delay runs after each send, inside this handler. DIMLEVEL's handler is
             // registered with true, unlike the others, which ties how fast changes arrive to how
             // fast the component is fed.
-            Functions.Delay (  (int) ( 10 ) ) ; 
+            Functions.Delay ( 10 ) ; 
             }
         
         
@@ -223,7 +223,7 @@ object FADETIME_OnChange_2 ( Object __EventInfo__ )
             __context__.SourceCodeLine = 144;
             // The range check reads UshortValue but the assignment reads ShortValue. Both agree up
             // to 14400, which fits in a signed short.
-            COMPONENT . FadeTime = (int)( (int) ( FADETIME  .ShortValue) ) ; 
+            COMPONENT . FadeTime = (int)( FADETIME  .ShortValue ) ; 
             __context__.SourceCodeLine = 146;
             // Feedback is read back from the component rather than copied from the input, so it
             // shows what the component accepted.

@@ -120,7 +120,7 @@ namespace UserModule_LUTRON_RADIORA_3_FAN_CONTROL
                 // The numbers passed to SetFanSpeed follow the input order 0 to 4, from off to
                 // high. Reordering the push handlers or the inputs without updating these values
                 // sends the wrong speed.
-                COMPONENT . SetFanSpeed ( (ushort)( 0 ) ) ; 
+                COMPONENT . SetFanSpeed ( 0 ) ; 
                 
                 
             }
@@ -139,7 +139,7 @@ namespace UserModule_LUTRON_RADIORA_3_FAN_CONTROL
             
             Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             __context__.SourceCodeLine = 119;
-            COMPONENT . SetFanSpeed ( (ushort)( 1 ) ) ; 
+            COMPONENT . SetFanSpeed ( 1 ) ; 
             
             
         }
@@ -158,7 +158,7 @@ object FANSPEED_MEDIUM_OnPush_2 ( Object __EventInfo__ )
         
         Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 124;
-        COMPONENT . SetFanSpeed ( (ushort)( 2 ) ) ; 
+        COMPONENT . SetFanSpeed ( 2 ) ; 
         
         
     }
@@ -177,7 +177,7 @@ object FANSPEED_MEDIUMHIGH_OnPush_3 ( Object __EventInfo__ )
         
         Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 129;
-        COMPONENT . SetFanSpeed ( (ushort)( 3 ) ) ; 
+        COMPONENT . SetFanSpeed ( 3 ) ; 
         
         
     }
@@ -196,7 +196,7 @@ object FANSPEED_HIGH_OnPush_4 ( Object __EventInfo__ )
         
         Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 134;
-        COMPONENT . SetFanSpeed ( (ushort)( 4 ) ) ; 
+        COMPONENT . SetFanSpeed ( 4 ) ; 
         
         
     }
