@@ -61,7 +61,7 @@ namespace UserModule_LUTRON_RADIORA_3_FAN_CONTROL
             { 
             // The sender is cast to FanComponent only to match the handler's shape. If another
             // type ever raises this event, the cast throws and the output is not updated.
-            Lutron.Leap.CommLib.Components.FanComponent __locals__ = (Lutron.Leap.CommLib.Components.FanComponent)__sender__;
+            Lutron.Leap.CommLib.Components.FanComponent __SenderParam__ = (Lutron.Leap.CommLib.Components.FanComponent)__sender__;
             try
             {
                 Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
@@ -83,7 +83,7 @@ namespace UserModule_LUTRON_RADIORA_3_FAN_CONTROL
         /// </summary>
         public void ONFANSPEEDCHANGE (object __sender__, Lutron.Leap.CommLib.Event_Arguments.FanSpeedEventArgs ARGS)
             { 
-            Lutron.Leap.CommLib.Components.FanComponent __locals__ = (Lutron.Leap.CommLib.Components.FanComponent)__sender__;
+            Lutron.Leap.CommLib.Components.FanComponent __SenderParam__ = (Lutron.Leap.CommLib.Components.FanComponent)__sender__;
             try
             {
                 Crestron.Logos.SplusObjects.SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
